@@ -1,0 +1,15 @@
+using UnityEngine;
+using System.IO;
+
+public class CreateFile : MonoBehaviour {
+
+    public void FileCreateLOVE()
+    {
+        // Relative path, so the file lands in the process working directory; existing files are
+        // left untouched.
+        if (!File.Exists(@"LOVE"))
+        {
+            using (FileStream fs = File.Create(@"LOVE")) ;
+        }
+    }
+}
