@@ -10,7 +10,7 @@ public class PresentLoad : MonoBehaviour
 	void Start ()
 	{
 		// Reads the language folder name saved by the language picker.
-		GlobalGame.Language = File.ReadAllLines("Data/Select")[0];
+		GlobalGame.Language = File.ReadAllLines("Data/select")[0];
 		// Shows the fourth line of Book 1.txt.
 		text.text =  "AIHASTO "+File.ReadAllLines("Data/Languages/"+GlobalGame.Language+"/Book 1.txt")[3];
 	}
