@@ -98,7 +98,7 @@ public class MainPlacePersonage : MonoBehaviour
 		{
 			AudioMusic.clip = PersonageMusic[iPers];
 
-			if(iPers == Personages.Length-1)
+			if(iPers != 0)
 				Personages[iPers-1].SetActive(false);
 
 			// Wrapped to the start, so the last personage is hidden.
