@@ -12,8 +12,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test is a new run of the game, in a fresh copy of Data/, with the start's scenes registered.
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
+	readonly string run = Directory.CreateTempSubdirectory("game").FullName;
 	protected Interface hud;
 	protected PlayerMove player;
 
@@ -24,7 +25,6 @@ public abstract class GameTest
 		var root = AppContext.BaseDirectory;
 		while (!Directory.Exists(root + "/Data/Languages"))
 			root = Path.GetDirectoryName(root);
-		var run = Directory.CreateTempSubdirectory("game").FullName;
 		foreach (var file in Directory.GetFiles(root + "/Data", "*", SearchOption.AllDirectories))
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(run + file[root.Length..]));
@@ -35,6 +35,8 @@ public abstract class GameTest
 		GlobalGame.LoadingLevel = "LevelMenu";
 		Scenes.Register();
 	}
+
+	public void Dispose() => Directory.Delete(run, true);
 
 	protected static string Scene => SceneManager.GetActiveScene().name;
 
