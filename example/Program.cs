@@ -112,8 +112,9 @@ static class Program
 			for (int i = 0; i < frames && !quit; i++)
 			{
 				PlayerLoop.RunFrame();
-				if (Scenes.Screen() != shown)
-					Console.WriteLine(shown = Scenes.Screen());
+				var now = Scenes.Screen();
+				if (now != shown)
+					Console.WriteLine(shown = now);
 			}
 		}
 		Run(Settle);

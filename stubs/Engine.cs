@@ -15,10 +15,11 @@ namespace UnityEngine
 		// Where along direction the ray enters the box; a ray that starts inside does not hit it.
 		internal float Enter(Vector3 origin, Vector3 direction)
 		{
+			var center = transform.position;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
 			{
-				float low = transform.position[i] - size[i] / 2 - origin[i], high = low + size[i];
+				float low = center[i] - size[i] / 2 - origin[i], high = low + size[i];
 				if (direction[i] == 0)
 				{
 					if (low > 0 || high < 0) return float.PositiveInfinity;
