@@ -83,6 +83,7 @@ public class MusicGlitch : MonoBehaviour
 			au.pitch -= 0.01f;
 			glitchComponent.enabled = true;
 			tmglotch = 1;
+			tm = au.time;
 			imgs.color = Vector4.Lerp(imgs.color, new Vector4(1,0,0,1), 0.1f);
 
 			if(au.pitch <= 0)
