@@ -9,7 +9,7 @@ public class CreateFile : MonoBehaviour {
         // left untouched.
         if (!File.Exists(@"LOVE"))
         {
-            using (FileStream fs = File.Create(@"LOVE")) ;
+            using (File.Create(@"LOVE")) { }
         }
     }
 }

@@ -184,7 +184,7 @@ public class PlayerMove : MonoBehaviour
         SphereThing.SetActive(x);
 
         // The click plays only when an active flash is switched off.
-        if(flashUse == true && x == false && x == false)
+        if(flashUse == true && x == false)
         {
             mnit.SoundPlay(2, 0.35f);
         }
