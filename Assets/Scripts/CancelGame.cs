@@ -8,7 +8,7 @@ public class CancelGame : MonoBehaviour {
 
 	public AudioSource au;
 
-	private bool a = false;
+	private bool active = false;
 	
 	/// <summary>
 	/// While Cancel is held, noise reaches 1 after 125 steps and volume reaches 0.8 after 160 steps
@@ -18,14 +18,14 @@ public class CancelGame : MonoBehaviour {
 		if (Input.GetButton ("Cancel")) {
 			au.volume += 0.005f;
 			tvEff.NoiseIntensity += 0.008f;
-			if (a == false) Activation(true);
-			a = true;
+			if (active == false) Activation(true);
+			active = true;
 			if (au.volume >= 0.8f && tvEff.NoiseIntensity >= 1f) {
 				blScr.sharplyLevel ("LevelMenu");
 			}
 		}else {
 			// Audio and effect switch off only after both have faded to zero.
-			if (au.volume <= 0f && a && tvEff.NoiseIntensity <= 0f) Activation(false);
+			if (au.volume <= 0f && active && tvEff.NoiseIntensity <= 0f) Activation(false);
 			if (au.volume > 0f)
 				au.volume -= 0.025f;
 			if (tvEff.NoiseIntensity > 0f)
@@ -37,6 +37,6 @@ public class CancelGame : MonoBehaviour {
 		if (x == false) au.Stop();
 		else au.Play();
 		tvEff.enabled = x;
-		a = x;
+		active = x;
 	}
 }

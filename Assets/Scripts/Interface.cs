@@ -165,19 +165,19 @@ public class Interface : MonoBehaviour
     /// </summary>
     void reBuildCases()
     {
-        float yy = 5;
-        for (int i2 = 0; i2 < casesNow.Length; i2++)
+        float x = 5;
+        for (int i = 0; i < casesNow.Length; i++)
         {
-            if(casesNow[i2] != null)
+            if(casesNow[i] != null)
             {
-                if(casesNow[i2].GetComponent<CaseItem>().del == false)
+                if(casesNow[i].GetComponent<CaseItem>().del == false)
                 {
-                    casesNow[i2].GetComponent<CaseItem>().xx = yy;
-                    yy += 35;
+                    casesNow[i].GetComponent<CaseItem>().xx = x;
+                    x += 35;
                 }
             }
         }
-        XCases = yy;
+        XCases = x;
     }
 
     public void SoundPlay(int numberSound, float vol)

@@ -29,10 +29,10 @@ public class LanguageGame : MonoBehaviour
 		for(int i=0; i<sprites.Length;i++)
 		{
 			// LoadImage replaces the 20x12 placeholder size with the PNG's own size.
-			Texture2D objs = new Texture2D(20,12);
-			objs.LoadImage(File.ReadAllBytes("Data/Languages/"+languagesString[i]+"/flg.png"));
-			sprites[i] = Sprite.Create(objs,
-			              	           new Rect(0f,0f,objs.width,objs.height),
+			Texture2D texture = new Texture2D(20,12);
+			texture.LoadImage(File.ReadAllBytes("Data/Languages/"+languagesString[i]+"/flg.png"));
+			sprites[i] = Sprite.Create(texture,
+			              	           new Rect(0f,0f,texture.width,texture.height),
 			                           new Vector2(0f,0f));
 
 			// If no line matches the current language, NumberSelect stays 0 and the first flag is

@@ -17,7 +17,7 @@ public class MehandBatary : MonoBehaviour
 
     private int iBat;
     private Interface mnit;
-    private bool axt;
+    private bool lightOn;
     private int Episodes;
 
     void Start()
@@ -26,8 +26,8 @@ public class MehandBatary : MonoBehaviour
     }
     private void Update()
     {
-        // The light range eases 5% per frame toward 0.5 while axt is set, and toward 0 otherwise.
-        if (axt == true)
+        // The light range eases 5% per frame toward 0.5 while lightOn is set, and toward 0 otherwise.
+        if (lightOn == true)
         {
             Lght.GetComponent<Light>().range = Mathf.Lerp(Lght.GetComponent<Light>().range, 0.5f, 0.05f);
         }
@@ -62,7 +62,7 @@ public class MehandBatary : MonoBehaviour
                     {
                         myTarget.Activation(false);
                         Lght.SetActive(true);
-                        axt = true;
+                        lightOn = true;
                         animBataryCircle.SetBool("Play", true);
                         buttonKrystall.bataryes();
                         au.Play();
@@ -88,7 +88,7 @@ public class MehandBatary : MonoBehaviour
                     mnit.RemoveItem(resourceMiniBatary);
                     myTarget.Activation(false);
                     Lght.SetActive(true);
-                    axt = true;
+                    lightOn = true;
                     Bataryes[4].SetActive(true);
                     mnit.infoText("Book 1", 22);
                 }
@@ -108,7 +108,7 @@ public class MehandBatary : MonoBehaviour
     public void Episode4On()
     {
         Episodes = 4;
-        axt = false;
+        lightOn = false;
         Bataryes[0].SetActive(true);
         Bataryes[1].SetActive(true);
         Bataryes[2].SetActive(true);

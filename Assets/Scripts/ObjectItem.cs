@@ -20,7 +20,7 @@ public class ObjectItem : MonoBehaviour {
 	public bool OffFirstLight = false;
 	private bool FirstnearQ;
 
-	private bool q;
+	private bool fading;
 	
 	private bool trg;
 	public float distancePlus = 0f;
@@ -59,7 +59,7 @@ public class ObjectItem : MonoBehaviour {
 		// Firstnear latches on entering the radius, so the glow state resets once per approach.
 		if (distReal < 0.8f+distancePlus && active == true && Firstnear == false) {
 			Firstnear = true;
-			q = false;
+			fading = false;
 			FirstnearQ = false;
 		}
 		if (distReal >= 0.8f+distancePlus || active == false) {
@@ -75,21 +75,21 @@ public class ObjectItem : MonoBehaviour {
 		// OffFirstLight is set, peak at maxLight. The glow keeps pulsing while the player is near.
 		if (Firstnear == true) {
 			if (OffFirstLight == true) FirstnearQ = true;
-			if (q == false){
+			if (fading == false){
 				clr += speedLight;
 				if (FirstnearQ == false){
 					if (clr >= 1){
-						q = true;
+						fading = true;
 						FirstnearQ = true;
 					}
 				}else
 					if (clr >= maxLight)
-						q = true;
+						fading = true;
 			}
-			if (q == true){
+			if (fading == true){
 				clr -= speedLight;
 				if (clr <= 0)
-					q = false;
+					fading = false;
 			}
 		}
 		// trg is set from the mouse cast in Update, so this holds ActiveMit at 2 while the item is
@@ -116,18 +116,18 @@ public class ObjectItem : MonoBehaviour {
 			if (resourceItem == null){
 				eventClick.Invoke();
 			}else{
-				bool b = false;
-				// b makes only the first matching slot consume the item and fire the event, even
+				bool used = false;
+				// used makes only the first matching slot consume the item and fire the event, even
 				// if it is held more than once.
 				for (int i = 0; i < mnit.InventoryItems.Length; i++){
-					if (mnit.InventoryItems[i] == resourceItem && b == false){
-						b = true;
+					if (mnit.InventoryItems[i] == resourceItem && used == false){
+						used = true;
 						if (removeItem) mnit.RemoveItem(resourceItem);
 						eventClick.Invoke();
 					}
 				}
 				// Shows the given line from the text file when the required item is not held.
-				if (b == false) mnit.infoText(fileNameIfNot, numberString);
+				if (used == false) mnit.infoText(fileNameIfNot, numberString);
 			}
 		}
 	}
