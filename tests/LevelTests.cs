@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15–J19: the puzzles, devices, scripted moments and moving objects of a level, wired as its
+// The puzzles, devices, scripted moments and moving objects of a level, wired as its
 // scene events would.
 public class LevelTests : GameTest
 {
@@ -29,7 +29,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void J15_FiveBatteriesAndTheOtherPartsInAnyOrderEnableTheCrystal_ItsFirstAndLastClicks()
+	public void FiveBatteriesAndTheOtherPartsInAnyOrderEnableTheCrystal_ItsFirstAndLastClicks()
 	{
 		Level();
 		var battery = Prefab("Battery");
@@ -65,7 +65,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void J15_TheJuiceButtonWorksOnlyAfterTheJuice_Episode4NeedsOneBattery()
+	public void TheJuiceButtonWorksOnlyAfterTheJuice_Episode4NeedsOneBattery()
 	{
 		Level();
 		var machine = Add<MachinaJu>();
@@ -101,7 +101,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void J16_TheTapTogglesWater_FillsTheEmptyCupWhenTurnedOff_HintsWithoutIt_Episode4OnlySwitchesOff()
+	public void TheTapTogglesWater_FillsTheEmptyCupWhenTurnedOff_HintsWithoutIt_Episode4OnlySwitchesOff()
 	{
 		Level();
 		var tap = Add<CraneKitchen>();
@@ -133,7 +133,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void J17_RadioAndItsOtherSound_TelevisionFeed_Wardrobe_LampColour()
+	public void RadioAndItsOtherSound_TelevisionFeed_Wardrobe_LampColour()
 	{
 		var radio = Add<Radio>();
 		radio.button = new GameObject("Radio button");
@@ -199,7 +199,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void J18_TheCreatureJumpsAtTheCameraOnce_TheStartGlitchStuttersThenEnds_WordsAppearOnTheWall()
+	public void TheCreatureJumpsAtTheCameraOnce_TheStartGlitchStuttersThenEnds_WordsAppearOnTheWall()
 	{
 		var creature = Add<ItEpisodeToilet>();
 		creature.Cam = new GameObject("Camera").transform;
@@ -243,7 +243,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void J19_MagnetEasesToItsPose_MoveStepsAlongItsAxis_SetParentKeepsTheWorldPose()
+	public void MagnetEasesToItsPose_MoveStepsAlongItsAxis_SetParentKeepsTheWorldPose()
 	{
 		var holder = new GameObject("Holder").transform;
 		holder.position = new Vector3(10, 0, 0);

@@ -4,11 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1–J7: the start's scenes, as the example builds them.
+// The start's scenes, as the example builds them.
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void J1_LoadingShowsTheSavedLanguagesCaptionAndSwitchesOnlyOnEndLoad()
+	public void LoadingShowsTheSavedLanguagesCaptionAndSwitchesOnlyOnEndLoad()
 	{
 		AddLanguage("Test", 40);
 		File.WriteAllText("Data/select", "Test");
@@ -22,7 +22,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J2_NextLevelFadesToBlackBeforeTheLoadingScreen_SharplyLevelGoesAtOnce()
+	public void NextLevelFadesToBlackBeforeTheLoadingScreen_SharplyLevelGoesAtOnce()
 	{
 		var black = Add<BlackScreen>();
 		black.img = black.gameObject.AddComponent<Image>();
@@ -44,7 +44,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_HorizontalCyclesTheFlagsWithWrap_SavesTheChoice_RereadsTheMenuText()
+	public void HorizontalCyclesTheFlagsWithWrap_SavesTheChoice_RereadsTheMenuText()
 	{
 		AddLanguage("Test", 40);
 		Load("LevelMenu");
@@ -68,7 +68,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J4_HoldingCancelInTheMenuQuits_ReleasedEarlyTheMusicRecovers_GlitchesWhileNotHeld()
+	public void HoldingCancelInTheMenuQuits_ReleasedEarlyTheMusicRecovers_GlitchesWhileNotHeld()
 	{
 		int quits = 0;
 		Application.quitting += () => quits++;
@@ -98,7 +98,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_HoldingCancelInTheGalleryReturnsToTheMenu_ReleasedEarlyNoiseAndSoundFadeOff()
+	public void HoldingCancelInTheGalleryReturnsToTheMenu_ReleasedEarlyNoiseAndSoundFadeOff()
 	{
 		GlobalGame.LoadingLevel = "LevelPlacePersonages";
 		Load("LevelPlacePersonages");
@@ -119,7 +119,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J6_TabOpensTheGalleryOnlyOnceTheEndingHasCreatedLove()
+	public void TabOpensTheGalleryOnlyOnceTheEndingHasCreatedLove()
 	{
 		Load("LevelMenu");
 		var tab = Find<TabPersonages>();
@@ -139,7 +139,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J7_GalleryRevealsOnePersonageAtATimeWithItsName_HorizontalTurnsTheView()
+	public void GalleryRevealsOnePersonageAtATimeWithItsName_HorizontalTurnsTheView()
 	{
 		Load("LevelPlacePersonages");
 		var place = Find<MainPlacePersonage>();

@@ -4,11 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J8–J14: the player in a level, the Interface, items, hints, dialogue and hover triggers.
+// The player in a level, the Interface, items, hints, dialogue and hover triggers.
 public class PlayerTests : GameTest
 {
 	[Fact]
-	public void J8_AxesPushTheBodyUnlessBlocked_PitchIsHeldTo80_StepsSoundByFloor_CursorStaysLocked()
+	public void AxesPushTheBodyUnlessBlocked_PitchIsHeldTo80_StepsSoundByFloor_CursorStaysLocked()
 	{
 		Level();
 		var floor = Add<Collider>("Floor");
@@ -43,7 +43,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void J9_FreezeWithHeadLook_FlashClick_NoiseDecays_EndPortalFiresOnce_Pose()
+	public void FreezeWithHeadLook_FlashClick_NoiseDecays_EndPortalFiresOnce_Pose()
 	{
 		Level();
 		var ends = Count(player.EndHouse);
@@ -84,7 +84,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void J10_TheHeadsRayPicksTheObject_AClickInRangeUsesIt_OrHintsAtTheMissingItem()
+	public void TheHeadsRayPicksTheObject_AClickInRangeUsesIt_OrHintsAtTheMissingItem()
 	{
 		Level();
 		var box = Usable("Box", new Vector3(0, 1.5f, 0.6f));
@@ -116,7 +116,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void J11_ItemsFillTheFirstFreeSlot_CasesFadeInSlideAndRepack_AFullInventoryDrops()
+	public void ItemsFillTheFirstFreeSlot_CasesFadeInSlideAndRepack_AFullInventoryDrops()
 	{
 		Level(3);
 		var cup = Prefab("Cup");
@@ -143,7 +143,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void J12_AHintShowsItsLineUpperCasedAndFadesOut()
+	public void AHintShowsItsLineUpperCasedAndFadesOut()
 	{
 		Level();
 		Frames(1);
@@ -156,7 +156,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void J13_DialogueTypesALetterEachFourthStepWithVoice_DotsSilently_TextFileOnTheNextCall()
+	public void DialogueTypesALetterEachFourthStepWithVoice_DotsSilently_TextFileOnTheNextCall()
 	{
 		var talk = Add<Dialogue>();
 		talk.textMe = Add<Text>();
@@ -184,7 +184,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void J14_HoverTriggersFireOnceWithOne_EveryFrameWithout_TheTimedOneAfterItsDelay()
+	public void HoverTriggersFireOnceWithOne_EveryFrameWithout_TheTimedOneAfterItsDelay()
 	{
 		Level();
 		var once = Add<Triggers_MouseOn>();
